@@ -1,0 +1,85 @@
+using System;
+using System.Windows;
+using DpFileList_Generator.Model;
+using DpFileList_Generator.Utils;
+
+namespace DpFileList_Generator
+{
+    /// <summary>
+    /// Holds the command callbacks that ModelView binds. It keeps the ModelView's settings object
+    /// from the moment it is built.
+    /// </summary>
+    class Handler
+    {
+        private readonly ModelView modelView;
+        private readonly MySettings settings;
+
+        public Handler(ModelView modelView)
+        {
+            this.modelView = modelView;
+            this.settings = modelView.Settings;
+        }
+
+        public void handleManageDLCs(Object obj)
+        {
+           
+        }
+
+        public void handleAbout(Object obj)
+        {
+            WindowAbout wa = new WindowAbout();
+            wa.ShowDialog();
+        }
+
+        /// <summary>
+        /// Loads an existing list file, restores the selected DLC from its rows and checks every
+        /// CPK whose name is stored in it.
+        /// </summary>
+        public void handleOpenDpFileListBin(Object obj)
+        {
+            System.Windows.Forms.OpenFileDialog ofd = new System.Windows.Forms.OpenFileDialog {InitialDirectory = settings.DpFileListBinPath, Filter = "bin files (*.bin)|*.bin", RestoreDirectory = true };
+
+            if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                settings.DpFileListBinPath = ofd.FileName;
+                string dpFileListBinPath = System.IO.Path.GetDirectoryName(settings.DpFileListBinPath);
+                // Rescans only when the chosen file is in another folder. The rescan replaces
+                // ListAllCPKs, so earlier checks are lost.
+                if (dpFileListBinPath != null && !dpFileListBinPath.Equals(settings.CpkDirectory))
+                {
+                    settings.CpkDirectory = dpFileListBinPath;
+                    modelView.ListAllCPKs = Helper.getAllCpkFilesV2("cpk", dpFileListBinPath);
+                }
+
+                DpFileListReaderProgram dpFileListReaderProgram = new DpFileListReaderProgram();
+                var fileContent = dpFileListReaderProgram.ReadDpFileAsHex(settings.DpFileListBinPath);
+                var test = new CsvDlc();
+                // A default CsvDlc is sixteen "00" entries, so this drops rows that are zero
+                // everywhere except index 4.
+                var removeLinesList = new System.Collections.Generic.List<CsvDlc> { test };
+                dpFileListReaderProgram.RemoveLines(removeLinesList, fileContent);
+
+                var dlcList = modelView.DlcCsvList;
+                // The DLC must be found before its rows are removed. Only name bytes should reach
+                // HexToString.
+                modelView.SelectedDlc = dpFileListReaderProgram.GetLatestDlc(dlcList, fileContent);
+                dpFileListReaderProgram.RemoveLines(dlcList, fileContent);
+
+                var content = dpFileListReaderProgram.HexToString(fileContent);
+                foreach (var line in content)
+                {
+                    foreach (var cpk in modelView.ListAllCPKs)
+                    {
+                        // Names must match exactly, including case. Only the first CPK with that
+                        // name is checked.
+                        if (cpk != null && cpk.Name.Equals(line))
+                        {
+                            cpk.IsChecked = true;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
