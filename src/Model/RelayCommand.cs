@@ -1,0 +1,34 @@
+using System;
+using System.Windows.Input;
+
+namespace DpFileList_Generator.Model
+{
+    /// <summary>
+    /// Runs the given callback when the bound control is used. It can always run.
+    /// </summary>
+    class RelayCommand : ICommand
+    {
+        private readonly Action<object> execute;
+
+        public RelayCommand(Action<object> execute)
+        {
+            this.execute = execute;
+        }
+
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return true;
+        }
+
+        public void Execute(object parameter)
+        {
+            execute(parameter);
+        }
+    }
+}
