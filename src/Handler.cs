@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using DpFileList_Generator.Model;
 using DpFileList_Generator.Utils;
@@ -80,6 +81,35 @@ namespace DpFileList_Generator
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Writes the list file from the checked CPKs, in list order, and the selected DLC. Nothing
+        /// is written unless a CPK is checked, a DLC is selected and the list file lies in the CPK
+        /// folder.
+        /// </summary>
+        public void handleGenerateDpFileListBin(Object obj)
+        {
+            var checkedCpks = new System.Collections.ObjectModel.ObservableCollection<NewCBLI>(modelView.ListAllCPKs.Where(cpk => cpk.IsChecked));
+            if (checkedCpks.Count == 0)
+            {
+                MessageBox.Show(Constants.MSG_EMPTY_LIST, Constants.MSG_EMPTY_LIST_TITLE, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return;
+            }
+            if (modelView.SelectedDlc == null)
+            {
+                MessageBox.Show(Constants.MSG_DLC_LIST_ONE_ITEM_REQUIRED, Constants.MSG_DLC_LIST_ONE_ITEM_REQUIRED_TITLE, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return;
+            }
+            if (!settings.CpkDirectory.Equals(System.IO.Path.GetDirectoryName(settings.DpFileListBinPath)))
+            {
+                MessageBox.Show(Constants.MSG_NOT_EQUAL_CPKDIR_AND_DPFILELIST_PATH, Constants.MSG_NOT_EQUAL_CPKDIR_AND_DPFILELIST_PATH_TITLE, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return;
+            }
+
+            Generator generator = new Generator(checkedCpks, settings.DpFileListBinPath, modelView.SelectedDlc, modelView.DlcCsvList);
+            generator.generateDpFileList();
+            MessageBox.Show(string.Format(Constants.MSG_SUCCESS, settings.DpFileListBinPath), Constants.MSG_SUCCESS_TITLE, MessageBoxButton.OK, MessageBoxImage.Information);
         }
     }
 }

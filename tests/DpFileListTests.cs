@@ -74,5 +74,29 @@ namespace DpFileList_Generator.Tests
             Assert.Equal(new[] { SHORT_NAME, LONG_NAME }, reader.HexToString(fileContent));
             Assert.Empty(reader.ReadDpFileAsHex(Path.Combine(directory, "missing.bin")));
         }
+
+        [Fact]
+        public void GenerateWritesRowsNamesAndPaddingAndKeepsBackup()
+        {
+            string path = Path.Combine(directory, "DpFileList.bin");
+            File.WriteAllText(path, "earlier");
+            ObservableCollection<NewCBLI> checkedCpks = new ObservableCollection<NewCBLI> { new NewCBLI { Name = SHORT_NAME, IsChecked = true }, new NewCBLI { Name = LONG_NAME, IsChecked = true } };
+
+            new Generator(checkedCpks, path, dlc2, new List<CsvDlc> { dlc1, dlc2 }).generateDpFileList();
+
+            Assert.Equal(listFile(row(dlc1, 2), name(SHORT_NAME, 16), new byte[16], row(dlc2, 1), name(LONG_NAME, 32)), File.ReadAllBytes(path));
+            Assert.Equal("earlier", File.ReadAllText(path + ".BACKUP"));
+        }
+
+        [Fact]
+        public void GenerateWithLowerSelectedDlcUsesItsRowForAllFiles()
+        {
+            string path = Path.Combine(directory, "DpFileList.bin");
+            ObservableCollection<NewCBLI> checkedCpks = new ObservableCollection<NewCBLI> { new NewCBLI { Name = SHORT_NAME, IsChecked = true }, new NewCBLI { Name = LONG_NAME, IsChecked = true } };
+
+            new Generator(checkedCpks, path, dlc1, new List<CsvDlc> { dlc1, dlc2 }).generateDpFileList();
+
+            Assert.Equal(listFile(row(dlc1, 2), name(SHORT_NAME, 16), new byte[16], row(dlc1, 1), name(LONG_NAME, 32)), File.ReadAllBytes(path));
+        }
     }
 }

@@ -21,6 +21,7 @@ namespace DpFileList_Generator.Model
         public List<CsvDlc> DlcCsvList { get; set; }
         public System.Windows.Input.ICommand CommandOpenDpFileListBin { get; set; }
         public System.Windows.Input.ICommand CommandAbout { get; set; }
+        public System.Windows.Input.ICommand CommandGenerateDpFileListBin { get; set; }
 
         public ModelView()
         {
@@ -54,6 +55,7 @@ namespace DpFileList_Generator.Model
             Handler h = new Handler(this);
             CommandAbout = new RelayCommand(h.handleAbout);
             CommandOpenDpFileListBin = new RelayCommand(h.handleOpenDpFileListBin);
+            CommandGenerateDpFileListBin = new RelayCommand(h.handleGenerateDpFileListBin);
         }
 
         #region Getter/Setter
