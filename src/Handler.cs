@@ -38,7 +38,7 @@ namespace DpFileList_Generator
         /// </summary>
         public void handleOpenDpFileListBin(Object obj)
         {
-            System.Windows.Forms.OpenFileDialog ofd = new System.Windows.Forms.OpenFileDialog {InitialDirectory = settings.DpFileListBinPath, Filter = "bin files (*.bin)|*.bin", RestoreDirectory = true };
+            System.Windows.Forms.OpenFileDialog ofd = new System.Windows.Forms.OpenFileDialog {InitialDirectory = System.IO.Directory.Exists(settings.DpFileListBinPath) ? settings.DpFileListBinPath : System.IO.Path.GetDirectoryName(settings.DpFileListBinPath), Filter = "bin files (*.bin)|*.bin", RestoreDirectory = true };
 
             if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {

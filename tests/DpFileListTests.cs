@@ -20,7 +20,7 @@ namespace DpFileList_Generator.Tests
 
         private readonly string directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         private readonly CsvDlc dlc1 = dlc(1, "01", "0A");
-        private readonly CsvDlc dlc2 = dlc(2, "02", "0B");
+        private readonly CsvDlc dlc2 = dlc(2, "02", "35");
 
         public DpFileListTests()
         {
@@ -73,6 +73,8 @@ namespace DpFileList_Generator.Tests
             Assert.Same(dlc1, selectedDlc);
             Assert.Equal(new[] { SHORT_NAME, LONG_NAME }, reader.HexToString(fileContent));
             Assert.Empty(reader.ReadDpFileAsHex(Path.Combine(directory, "missing.bin")));
+            // Generate then rewrites the file that was read.
+            new Generator(new ObservableCollection<NewCBLI> { new NewCBLI { Name = SHORT_NAME, IsChecked = true } }, path, dlc1, dlcList).generateDpFileList();
         }
 
         [Fact]

@@ -87,6 +87,7 @@ namespace DpFileList_Generator.Utils
                     result.Add(csvDlc);
                 }
             }
+            reader.Close();
             return result;
         }
     }

@@ -99,6 +99,8 @@ namespace DpFileList_Generator.Utils
                 list.Add(reader.ReadByte().ToString("X2"));
                 count++;
             }
+            baseList.Add(list);
+            reader.Close();
             return baseList;
         }
 

@@ -70,8 +70,8 @@ namespace DpFileList_Generator.Utils
                     // Appending for output
                     result.Append(dlcCharsUsed);
 
-                    // Writing to file
-                    writeBinaryFile(bw, dlcCharsUsed, true);
+                    // Writing to file, each char as the byte with its code
+                    writeBinaryFile(bw, dlcCharsUsed, false);
 
                     int length = 16;
                     bool isSameLine = true;
@@ -114,8 +114,8 @@ namespace DpFileList_Generator.Utils
         }
 
         /// <summary>
-        /// "00" becomes the digit '0', which writeBinaryFile turns into byte 0. Other entries
-        /// become the char with that code. Index 4 always carries the file number.
+        /// "00" becomes the NUL char. Other entries become the char with that code. Index 4 always
+        /// carries the file number.
         /// </summary>
         private string convertToString(List<string> charsUsed, string fileNumber)
         {
@@ -129,7 +129,7 @@ namespace DpFileList_Generator.Utils
                 }
                 else if ("00".Equals(usedChar))
                 {
-                    sb.Append("0");
+                    sb.Append("\0");
                 }
                 else
                 {
