@@ -43,21 +43,21 @@ namespace DpFileList_Generator
             if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 settings.DpFileListBinPath = ofd.FileName;
-                string dpFileListBinPath = System.IO.Path.GetDirectoryName(settings.DpFileListBinPath);
+                string dpFileListBinDirectory = System.IO.Path.GetDirectoryName(settings.DpFileListBinPath);
                 // Rescans only when the chosen file is in another folder. The rescan replaces
                 // ListAllCPKs, so earlier checks are lost.
-                if (dpFileListBinPath != null && !dpFileListBinPath.Equals(settings.CpkDirectory))
+                if (dpFileListBinDirectory != null && !dpFileListBinDirectory.Equals(settings.CpkDirectory))
                 {
-                    settings.CpkDirectory = dpFileListBinPath;
-                    modelView.ListAllCPKs = Helper.getAllCpkFilesV2("cpk", dpFileListBinPath);
+                    settings.CpkDirectory = dpFileListBinDirectory;
+                    modelView.ListAllCPKs = Helper.getAllCpkFilesV2("cpk", dpFileListBinDirectory);
                 }
 
                 DpFileListReaderProgram dpFileListReaderProgram = new DpFileListReaderProgram();
                 var fileContent = dpFileListReaderProgram.ReadDpFileAsHex(settings.DpFileListBinPath);
-                var test = new CsvDlc();
+                var zeroRow = new CsvDlc();
                 // A default CsvDlc is sixteen "00" entries, so this drops rows that are zero
                 // everywhere except index 4.
-                var removeLinesList = new System.Collections.Generic.List<CsvDlc> { test };
+                var removeLinesList = new System.Collections.Generic.List<CsvDlc> { zeroRow };
                 dpFileListReaderProgram.RemoveLines(removeLinesList, fileContent);
 
                 var dlcList = modelView.DlcCsvList;
