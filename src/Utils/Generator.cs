@@ -44,28 +44,28 @@ namespace DpFileList_Generator.Utils
 
             // The number written is fileNumber + 1, counting down. With 3 files they get 3, 2, 1.
             int fileNumber = fileList.Count - 1;
-            List<CsvDlc> csvChars = new List<CsvDlc>();
+            List<CsvDlc> dlcs = new List<CsvDlc>();
             // Only entries with Id up to the selected one are used, in CSV order. selectedDlc must
             // not be null here.
-            csvChars.AddRange(dlcCsvList.Where(csvDlc => csvDlc.Id <= selectedDlc.Id));
-            CsvDlc chars = null;
-            foreach (var fileName in fileList)
+            dlcs.AddRange(dlcCsvList.Where(csvDlc => csvDlc.Id <= selectedDlc.Id));
+            CsvDlc dlc = null;
+            foreach (var cpk in fileList)
             {
-                // Each file takes the next DLC entry. Once they run out, chars keeps the last one,
+                // Each file takes the next DLC entry. Once they run out, dlc keeps the last one,
                 // so later files reuse it. If no entry qualifies, nothing is written for any file.
-                if (csvChars.Count != 0)
+                if (dlcs.Count != 0)
                 {
-                    chars = csvChars.ElementAt(0);
-                    csvChars.Remove(chars);
+                    dlc = dlcs.ElementAt(0);
+                    dlcs.Remove(dlc);
                 }
 
-                if (chars != null)
+                if (dlc != null)
                 {
                     // The number is stored as the char with that code and placed at index 4 of the
                     // DLC row.
-                    string i = Convert.ToString((char)(fileNumber + 1));
+                    string fileNumberChar = Convert.ToString((char)(fileNumber + 1));
                     // Converting dlc values to string
-                    string dlcCharsUsed = convertToString(chars.CharsUsed, i);
+                    string dlcCharsUsed = convertToString(dlc.CharsUsed, fileNumberChar);
 
                     // Appending for output
                     result.Append(dlcCharsUsed);
@@ -75,7 +75,7 @@ namespace DpFileList_Generator.Utils
 
                     int length = 16;
                     bool isSameLine = true;
-                    string cpkFileName = fileName.Name;
+                    string cpkFileName = cpk.Name;
                     // Gives the smallest multiple of 16 that fits the name, at least 16, e.g. 20
                     // chars gives 32. isSameLine stays true only for names of up to 16 chars.
                     while (cpkFileName.Length > length)
