@@ -101,12 +101,10 @@ namespace DpFileList_Generator.Utils
                 }
             }
 
-            // Each char in result becomes one byte, so this is the byte count so far. Past 2900
-            // the padding count is negative and no padding is written.
-            int length1 = result.ToString().Length;
-
+            // Each char in result becomes one byte, so its length is the byte count so far. Past
+            // 2900 the padding count is negative and no padding is written.
             // Placeholders from actual length of chars to 2900 length to fill it up with ASCII chars 0
-            string restToFillUp = makeStringNTimes("0", DP_FILE_SIZE - length1);
+            string restToFillUp = makeStringNTimes("0", DP_FILE_SIZE - result.Length);
             writeBinaryFile(bw, restToFillUp, true);
 
             bw.Close();
@@ -174,8 +172,7 @@ namespace DpFileList_Generator.Utils
         /// </summary>
         private static void writeBinaryFile(BinaryWriter bw, string content, bool convertNumber)
         {
-            var chars = content.ToCharArray();
-            foreach (char c in chars)
+            foreach (char c in content)
             {
                 if (convertNumber && Char.IsDigit(c))
                 {
@@ -184,8 +181,7 @@ namespace DpFileList_Generator.Utils
                 }
                 else
                 {
-                    byte theByte = Convert.ToByte(c);
-                    bw.Write(theByte);
+                    bw.Write(Convert.ToByte(c));
                 }
             }
         }
