@@ -40,15 +40,15 @@ namespace DpFileList_Generator.Utils
         {
             for (int i = dlcList.Count - 1; i >= 0; i--)
             {
-                var line = dlcList.ElementAt(i);
+                var dlc = dlcList.ElementAt(i);
                 for (int j = fileContent.Count - 1; j >= 0; j--)
                 {
                     List<string> row = fileContent.ElementAt(j);
-                    bool lineFound = RowsAreEqual(line.CharsUsed, row);
+                    bool lineFound = RowsAreEqual(dlc.CharsUsed, row);
 
                     if (lineFound)
                     {
-                        return line;
+                        return dlc;
                     }
                 }
             }
