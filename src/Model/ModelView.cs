@@ -79,13 +79,13 @@ namespace DpFileList_Generator.Model
             }
         }
 
-        public ObservableCollection<NewCBLI> ListCheckedCpKs
+        public ObservableCollection<NewCBLI> ListCheckedCPKs
         {
             get { return _listCheckedCPKs; }
             set
             {
                 _listCheckedCPKs = value;
-                NotifyPropertyChanged("ListCheckedCpKs");
+                NotifyPropertyChanged("ListCheckedCPKs");
             }
         }
 
