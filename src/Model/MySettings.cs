@@ -12,7 +12,7 @@ namespace DpFileList_Generator.Model
     {
         private string _cpkDirectory;
         private bool _saveLastSelection;
-        private ObservableCollection<NewCBLI> _lastSelection;
+        private ObservableCollection<NewCBLI> _lastSelectedFiles;
         private string _dpFileListBinPath;
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace DpFileList_Generator.Model
         {
             _cpkDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             _saveLastSelection = false;
-            _lastSelection = new ObservableCollection<NewCBLI>();
+            _lastSelectedFiles = new ObservableCollection<NewCBLI>();
             _dpFileListBinPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
         }
 
@@ -49,10 +49,10 @@ namespace DpFileList_Generator.Model
 
         public ObservableCollection<NewCBLI> LastSelectedFiles
         {
-            get { return _lastSelection; }
+            get { return _lastSelectedFiles; }
             set
             {
-                _lastSelection = value;
+                _lastSelectedFiles = value;
                 NotifyPropertyChanged("LastSelectedFiles");
             }
         }
