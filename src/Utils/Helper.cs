@@ -27,9 +27,9 @@ namespace DpFileList_Generator.Utils
             {
                 if (path.EndsWith(extension))
                 {
-                    string basePath = Path.GetFileName(path);
-                    NewCBLI cbli = new NewCBLI { Name = basePath, IsChecked = false };
-                    if (basePath.Contains(Constants.DLC_CPK_NAME))
+                    string fileName = Path.GetFileName(path);
+                    NewCBLI cbli = new NewCBLI { Name = fileName, IsChecked = false };
+                    if (fileName.Contains(Constants.DLC_CPK_NAME))
                     {
                         cbli.FontColor = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Firebrick);
                     }
