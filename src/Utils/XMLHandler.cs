@@ -51,8 +51,7 @@ namespace DpFileList_Generator.Utils
                 // DTDs are rejected and no resolver is set, so no external content is fetched
                 // while parsing.
                 var xmlReader = XmlReader.Create(sr, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
-                var settings = (MySettings)ser.Deserialize(xmlReader);
-                return settings;
+                return (MySettings)ser.Deserialize(xmlReader);
             }
             catch
             {
